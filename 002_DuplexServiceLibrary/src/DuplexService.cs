@@ -7,8 +7,8 @@ namespace DuplexServiceLibrary
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerSession)]
     public class DuplexService : IDuplexService
     {
-        public static Timer Timer;
-        public static IDuplexServiceCallback Callback;
+        public Timer Timer;
+        public IDuplexServiceCallback Callback;
         private string result = "Your request has been regitered by Application ";
 
         public DuplexService()
