@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
+using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.ServiceModel;
 using System.Threading;
@@ -35,23 +37,27 @@ namespace DuplexTests
             return line.Result;
         }
 
-        // Starts the host and waits until its endpoint, which it lists before opening, takes connections.
+        // Starts the host and waits until its endpoint, which it lists before opening, listens; it does
+        // not connect to find out, since under Mono a stray connection can hold up the host at exit.
         static Process StartHost()
         {
             Process host = Start("DuplexServiceHost.exe");
             Assert.Equal("DuplexService is up and running with the following endpoints:", ReadLine(host));
             Assert.Equal(Address, ReadLine(host));
-            for (int i = 0; ; i++)
+            for (int i = 0; !IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners().Any(e => e.Port == 8733); i++)
             {
-                try { new TcpClient("localhost", 8733).Close(); return host; }
-                catch (SocketException) when (i < 50) { Thread.Sleep(200); }
+                Assert.True(i < 50, "the host does not listen");
+                Thread.Sleep(200);
             }
+            return host;
         }
 
+        // Under Mono, a process started here now and then takes up to a minute to exit after its Main
+        // has returned.
         static void Stop(Process process)
         {
             process.StandardInput.WriteLine();
-            if (!process.WaitForExit(15000)) { process.Kill(); Assert.Fail("did not end on Enter"); }
+            if (!process.WaitForExit(90000)) { process.Kill(); Assert.Fail("did not end on Enter"); }
         }
 
         [Fact]
@@ -104,11 +110,13 @@ namespace DuplexTests
             try
             {
                 var sessions = new Dictionary<string, Collector> { ["First"] = new Collector(), ["Second"] = new Collector() };
-                var factories = new List<DuplexChannelFactory<IDuplexService>>();
                 foreach (var session in sessions)
                 {
-                    factories.Add(new DuplexChannelFactory<IDuplexService>(session.Value, new NetTcpBinding(SecurityMode.None), Address));
-                    factories[factories.Count - 1].CreateChannel().Registration(session.Key);
+                    new DuplexChannelFactory<IDuplexService>(session.Value, new NetTcpBinding(SecurityMode.None), Address)
+                        .CreateChannel().Registration(session.Key);
+                    // Under Mono, two duplex sessions opened by one process within a few milliseconds
+                    // may leave one without callbacks; clients register one after the other.
+                    Thread.Sleep(500);
                 }
                 Thread.Sleep(1500);
                 foreach (Collector collector in sessions.Values) lock (collector.Messages) collector.Messages.Clear();
@@ -119,7 +127,6 @@ namespace DuplexTests
                         Assert.True(session.Value.Messages.Count >= 2, session.Key + " got " + session.Value.Messages.Count);
                         Assert.All(session.Value.Messages, m => Assert.StartsWith(session.Key + " :: ", m));
                     }
-                factories.ForEach(f => f.Abort());
             }
             finally { Stop(host); }
         }
