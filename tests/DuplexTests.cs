@@ -112,8 +112,10 @@ namespace DuplexTests
                 var sessions = new Dictionary<string, Collector> { ["First"] = new Collector(), ["Second"] = new Collector() };
                 foreach (var session in sessions)
                 {
-                    new DuplexChannelFactory<IDuplexService>(session.Value, new NetTcpBinding(SecurityMode.None), Address)
-                        .CreateChannel().Registration(session.Key);
+                    IDuplexService channel = new DuplexChannelFactory<IDuplexService>(session.Value, new NetTcpBinding(SecurityMode.None), Address).CreateChannel();
+                    channel.Registration(session.Key);
+                    // Registering again replaces the session's timer: still one notification a second.
+                    if (session.Key == "First") channel.Registration(session.Key);
                     // Under Mono, two duplex sessions opened by one process within a few milliseconds
                     // may leave one without callbacks; clients register one after the other.
                     Thread.Sleep(500);
@@ -124,7 +126,7 @@ namespace DuplexTests
                 foreach (var session in sessions)
                     lock (session.Value.Messages)
                     {
-                        Assert.True(session.Value.Messages.Count >= 2, session.Key + " got " + session.Value.Messages.Count);
+                        Assert.True(session.Value.Messages.Count >= 2 && session.Value.Messages.Count <= 3, session.Key + " got " + session.Value.Messages.Count);
                         Assert.All(session.Value.Messages, m => Assert.StartsWith(session.Key + " :: ", m));
                     }
             }

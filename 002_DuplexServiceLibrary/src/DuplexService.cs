@@ -5,7 +5,7 @@ using System.Timers;
 namespace DuplexServiceLibrary
 {
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerSession)]
-    public class DuplexService : IDuplexService
+    public class DuplexService : IDuplexService, IDisposable
     {
         public Timer Timer;
         public IDuplexServiceCallback Callback;
@@ -22,7 +22,8 @@ namespace DuplexServiceLibrary
             // request...".
             result = Name + " :: " + result;
             // The interval is in milliseconds, and Timer repeats by default, so this fires every
-            // second until stopped.
+            // second until stopped; an earlier registration's timer is stopped first.
+            Timer?.Dispose();
             Timer = new Timer(1000);
             Timer.Elapsed += OnTimerElapsed;
             Timer.Enabled = true;
@@ -33,6 +34,12 @@ namespace DuplexServiceLibrary
             var message = result + " @ " + DateTime.Now.ToString();
             // This runs on a thread-pool thread, outside any operation context.
             Callback.NotifyRegistration(message);
+        }
+
+        // WCF disposes the PerSession instance when its session ends, which stops the timer.
+        public void Dispose()
+        {
+            Timer?.Dispose();
         }
     }
 }
