@@ -1,5 +1,4 @@
 using System;
-using System.Security.Principal;
 using DuplexClient.DuplexServiceReference;
 using System.ServiceModel;
 
@@ -18,11 +17,10 @@ namespace DuplexClient
             {
                 Console.WriteLine("This is a client, press enter initiate request to server");
                 Console.ReadLine();
-                string val = "Jordan";
                 // Registration is one-way, so this call returns once the message is sent; the
                 // service's reply arrives later on the callback handler, and the ReadLine below
                 // keeps the process alive to print it.
-                duplexClient.Registration(val);
+                duplexClient.Registration("Jordan");
                 Console.ReadLine();
             }
             catch (TimeoutException timeoutException)

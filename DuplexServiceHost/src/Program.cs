@@ -10,7 +10,6 @@ namespace DuplexServiceHost
         static void Main(string[] args)
         {
             ServiceHost host = new ServiceHost(typeof(DuplexService));
-            ConsoleColor prevColor = Console.ForegroundColor;
             Console.ForegroundColor = ConsoleColor.Yellow;
             Console.WriteLine("DuplexService is up and running with the following endpoints:");
             // Endpoints come from the host's configuration when it is constructed, so they can be

@@ -31,9 +31,8 @@ namespace DuplexServiceLibrary
 
         private void OnTimerElapsed(Object sender, ElapsedEventArgs e)
         {
-            var message = result + " @ " + DateTime.Now.ToString();
             // This runs on a thread-pool thread, outside any operation context.
-            Callback.NotifyRegistration(message);
+            Callback.NotifyRegistration(result + " @ " + DateTime.Now.ToString());
         }
 
         // WCF disposes the PerSession instance when its session ends, which stops the timer.
